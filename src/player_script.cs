@@ -171,14 +171,14 @@ public class player_script: MonoBehaviour
         }
         // Checked every frame, so a life lost in the trigger handlers reaches the lose screen on
         // the next Update.
-        if (player_life == 0)
+        if (player_life <= 0)
         {
             SceneManager.LoadScene("lose");
         }
     }
     /// <summary>
-    /// Each hit costs one life; hits on the same frame each count, so the count can jump past zero
-    /// and the equality check in Update would then miss it.
+    /// Each hit costs one life; hits on the same frame each count, so the count can jump past zero,
+    /// which the check in Update still catches.
     /// </summary>
     void OnTriggerEnter(Collider otherObject)
     {
