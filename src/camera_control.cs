@@ -20,14 +20,14 @@ public class camera_control: MonoBehaviour
     void Update()
     {
         // Scaling by frame time gives 30 degrees per second at any frame rate.
-        float distance = camera_turn * Time.deltaTime;
+        float angle = camera_turn * Time.deltaTime;
         if (Input.GetKey(KeyCode.LeftArrow))
         {
-            transform.Rotate(Vector3.up, distance);
+            transform.Rotate(Vector3.up, angle);
         }
         else if (Input.GetKey(KeyCode.RightArrow))
         {
-            transform.Rotate(Vector3.up, -distance);
+            transform.Rotate(Vector3.up, -angle);
         }
 
     }
