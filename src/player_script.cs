@@ -38,11 +38,9 @@ public class player_script: MonoBehaviour
     // Update is called once per frame
     void Update()
     {   
-        float camera_angley;
         // The camera's yaw picks one of four 90 degree sectors, so the keys stay relative to the
         // view.
-        Vector3 camera_angle = cam_angle.transform.eulerAngles;
-        camera_angley = camera_angle.y;
+        float camera_angley = cam_angle.transform.eulerAngles.y;
         transform.eulerAngles = player_angle;
         // Input is read only on the ground, so while airborne the last horizontal velocity is
         // kept.
@@ -223,8 +221,7 @@ public class player_script: MonoBehaviour
             {           
                 // Moves up first and clamps afterwards, so the platform never rests above 3.
                 platform1.transform.Translate(0, platform_speed * Time.deltaTime, 0);
-                Vector3 platform1_pos = platform1.transform.position;
-                if(platform1_pos.y >= 3.00f)
+                if(platform1.transform.position.y >= 3.00f)
                 {
                     platform1.transform.position = new Vector3(platform1.transform.position.x, 3.00f, platform1.transform.position.z);
                 }
@@ -233,8 +230,7 @@ public class player_script: MonoBehaviour
             if (otherObject.name == "down1")
             {
                 platform1.transform.Translate(0, -platform_speed * Time.deltaTime, 0);
-                Vector3 platform1_pos = platform1.transform.position;
-                if (platform1_pos.y <= -4.8)
+                if (platform1.transform.position.y <= -4.8)
                 {
                     platform1.transform.position = new Vector3(platform1.transform.position.x, -4.80f, platform1.transform.position.z);
                 }
@@ -242,8 +238,7 @@ public class player_script: MonoBehaviour
             if (otherObject.name == "up2")
             {
                 platform2.transform.Translate(0, platform_speed * Time.deltaTime, 0);
-                Vector3 platform2_pos = platform2.transform.position;
-                if (platform2_pos.y >= 2.88)
+                if (platform2.transform.position.y >= 2.88)
                 {
                     platform2.transform.position = new Vector3(platform2.transform.position.x, 2.88f, platform2.transform.position.z);
                 }
@@ -252,8 +247,7 @@ public class player_script: MonoBehaviour
             if (otherObject.name == "down2")
             {
                 platform2.transform.Translate(0, -platform_speed * Time.deltaTime, 0);
-                Vector3 platform2_pos = platform2.transform.position;
-                if (platform2_pos.y <= -2.88)
+                if (platform2.transform.position.y <= -2.88)
                 {
                     // Clamps at -2.87 after the -2.88 test, so the platform can stop just above
                     // the test value.
@@ -263,8 +257,7 @@ public class player_script: MonoBehaviour
             if (otherObject.name == "up3")
             {
                 platform3.transform.Translate(0, platform_speed * Time.deltaTime, 0);
-                Vector3 platform3_pos = platform3.transform.position;
-                if (platform3_pos.y >= 7.55)
+                if (platform3.transform.position.y >= 7.55)
                 {
                     platform3.transform.position = new Vector3(platform3.transform.position.x, 7.55f, platform3.transform.position.z);
                 }
@@ -274,8 +267,7 @@ public class player_script: MonoBehaviour
             if (otherObject.name == "down3")
             {
                 platform3.transform.Translate(0, -platform_speed * Time.deltaTime, 0);
-                Vector3 platform3_pos = platform3.transform.position;
-                if (platform3_pos.y <= 0)
+                if (platform3.transform.position.y <= 0)
                 {
                     // Triggers at 0 but snaps to 0.04, the same height used by the reset.
                     platform3.transform.position = new Vector3(platform3.transform.position.x, 0.04f, platform3.transform.position.z);
